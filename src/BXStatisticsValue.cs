@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no fields; each action's value field points to one.
+/// </summary>
+public class BXStatisticsValue {
+
+}
