@@ -152,6 +152,13 @@ namespace UnityEngine
 			return coroutine;
 		}
 
+		internal static void Resume(Coroutine ended)
+		{
+			foreach (Coroutine coroutine in _coroutines.ToArray())
+				if (coroutine.Waits(ended))
+					coroutine.MoveNext();
+		}
+
 		internal static void Invoke(MonoBehaviour owner, string method, float time, float rate)
 		{
 			Invocation invocation = new Invocation();
@@ -216,6 +223,11 @@ namespace UnityEngine
 			_routine = routine;
 		}
 
+		internal bool Waits(Coroutine other)
+		{
+			return !done && _wait == other;
+		}
+
 		internal bool Ready()
 		{
 			if (_wait is WaitForSeconds)
@@ -225,11 +237,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>Runs to the next yield; a coroutine that waited for this one goes on at once when it ends.</summary>
 		internal void MoveNext()
 		{
 			if (!_routine.MoveNext())
 			{
 				done = true;
+				Host.Resume(this);
 				return;
 			}
 			_wait = _routine.Current;

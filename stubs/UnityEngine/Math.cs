@@ -132,6 +132,11 @@ namespace UnityEngine
 		{
 			get { return new Color(0.5f, 0.5f, 0.5f, 1); }
 		}
+
+		public override string ToString()
+		{
+			return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")";
+		}
 	}
 
 	public static class Mathf
