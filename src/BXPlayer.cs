@@ -128,12 +128,13 @@ public class BXPlayer {
     private bool _isRightAxisUiRight;
 
     /// <summary>
-    /// Handles only the left stick. Call it once per frame, since the window counts down by
-    /// Time.deltaTime.
+    /// Handles the left and the right stick. Call it once per frame, since the windows count down
+    /// by Time.deltaTime.
     /// </summary>
     public void updateUIAxis()
     {
         updateLeftUIAxis();
+        updateRightUIAxis();
     }
 
     //计算左侧所产生的方向按键事件
