@@ -23,12 +23,18 @@ public class UiTests
 		Assert.Equal(y, go.transform.localScale.y, 3);
 	}
 
-	[Fact]
-	public void AniButPulsesUntilStoppedThenReturnsToScaleOne()
+	static AniBut NewAniBut()
 	{
 		AniBut but = new GameObject("But").AddComponent<AniBut>();
 		but.UnSprite = Sprite("Un", but.transform);
 		but.SeSprite = Sprite("Se", but.transform);
+		return but;
+	}
+
+	[Fact]
+	public void AniButPulsesUntilStoppedThenReturnsToScaleOne()
+	{
+		AniBut but = NewAniBut();
 
 		but.butShow();
 		Assert.True(but.SeSprite.gameObject.activeSelf);
@@ -48,9 +54,7 @@ public class UiTests
 	[Fact]
 	public void AniButSwitchesItsSprites()
 	{
-		AniBut but = new GameObject("But").AddComponent<AniBut>();
-		but.UnSprite = Sprite("Un", but.transform);
-		but.SeSprite = Sprite("Se", but.transform);
+		AniBut but = NewAniBut();
 
 		but.butHide();
 		Assert.False(but.SeSprite.gameObject.activeSelf || but.UnSprite.gameObject.activeSelf);

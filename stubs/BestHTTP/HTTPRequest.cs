@@ -44,7 +44,7 @@ namespace BestHTTP
 			{
 				using (HttpResponseMessage answer = client.SendAsync(message).Result)
 				{
-					response = new HTTPResponse((int)answer.StatusCode, answer.ReasonPhrase, answer.Content.ReadAsByteArrayAsync().Result);
+					response = new HTTPResponse(answer.ReasonPhrase, answer.Content.ReadAsByteArrayAsync().Result);
 				}
 			}
 			catch (AggregateException)
@@ -59,12 +59,10 @@ namespace BestHTTP
 	{
 		private byte[] _data;
 
-		public int StatusCode;
 		public string Message;
 
-		internal HTTPResponse(int statusCode, string message, byte[] data)
+		internal HTTPResponse(string message, byte[] data)
 		{
-			StatusCode = statusCode;
 			Message = message;
 			_data = data;
 		}

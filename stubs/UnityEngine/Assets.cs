@@ -188,9 +188,6 @@ namespace UnityEngine
 
 	public enum FullScreenMovieControlMode
 	{
-		Full,
-		Minimal,
-		CancelOnInput,
 		Hidden
 	}
 

@@ -38,11 +38,6 @@ namespace UnityEngine
 		{
 			return x.GetHashCode() ^ y.GetHashCode();
 		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ")";
-		}
 	}
 
 	public struct Vector3
@@ -95,11 +90,6 @@ namespace UnityEngine
 				float length = (float)Math.Sqrt(Dot(this, this));
 				return length > 0 ? this * (1 / length) : zero;
 			}
-		}
-
-		public override string ToString()
-		{
-			return "(" + x + ", " + y + ", " + z + ")";
 		}
 	}
 

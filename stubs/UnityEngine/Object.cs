@@ -13,11 +13,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			GameObject go = original as GameObject;
-			if (go != null)
-				return go.Clone(null);
-			Component component = (Component)original;
-			return component.gameObject.Clone(null).GetComponent(component.GetType());
+			return ((GameObject)original).Clone(null);
 		}
 
 		public static void Destroy(Object obj)
@@ -75,10 +71,6 @@ namespace UnityEngine
 		internal bool keep;
 		private bool _active = true;
 		private Transform _transform;
-
-		public GameObject() : this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{

@@ -10,9 +10,7 @@ public class iTween : MonoBehaviour
 {
 	public enum LoopType
 	{
-		none,
-		loop,
-		pingPong
+		none
 	}
 
 	public enum EaseType
