@@ -263,7 +263,7 @@ public class BootTests
 		Assert.False(File.Exists(PackagePath("a.bytes")));
 		Assert.Contains("c.bytes", File.ReadAllText(PackagePath("a00_config.dat")));
 		Assert.Contains("1.0.1", PlayerPrefs.GetString(GEHotDownloader.GEVERSTION_RMS_NAME, string.Empty));
-		TestHost.Run(0.5f);
+		TestHost.Run(1.0f);
 		Assert.Equal("GEInlet", _loaded);
 	}
 
@@ -291,7 +291,7 @@ public class BootTests
 		Assert.DoesNotContain(TestHost.Server.Requests, r => r.PathAndQuery.EndsWith("escape.bytes"));
 		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "escape.bytes")));
 		Assert.Equal(string.Empty, PlayerPrefs.GetString(GEHotDownloader.GEVERSTION_RMS_NAME, string.Empty));
-		TestHost.Run(0.5f);
+		TestHost.Run(1.0f);
 		Assert.Equal("GEInlet", _loaded);
 	}
 

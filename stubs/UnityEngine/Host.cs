@@ -25,6 +25,7 @@ namespace UnityEngine
 		private static readonly List<Invocation> _invokes = new List<Invocation>();
 		private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
 		private static object _pendingLevel;
+		internal static int frame;
 
 		private class Invocation
 		{
@@ -38,6 +39,7 @@ namespace UnityEngine
 		/// <summary>Runs one frame of the given length: Start, Update, Invokes, coroutines, LateUpdate, then a level load.</summary>
 		public static void Step(float deltaTime)
 		{
+			frame++;
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Time.realtimeSinceStartup += deltaTime;
@@ -216,6 +218,7 @@ namespace UnityEngine
 		private IEnumerator _routine;
 		private object _wait;
 		private float _resumeAt;
+		private int _frame;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
@@ -228,8 +231,11 @@ namespace UnityEngine
 			return !done && _wait == other;
 		}
 
+		/// <summary>A coroutine goes on at most once a frame, and not in the frame it last ran.</summary>
 		internal bool Ready()
 		{
+			if (_frame == Host.frame)
+				return false;
 			if (_wait is WaitForSeconds)
 				return Time.time >= _resumeAt;
 			if (_wait is Coroutine)
@@ -240,6 +246,7 @@ namespace UnityEngine
 		/// <summary>Runs to the next yield; a coroutine that waited for this one goes on at once when it ends.</summary>
 		internal void MoveNext()
 		{
+			_frame = Host.frame;
 			if (!_routine.MoveNext())
 			{
 				done = true;
