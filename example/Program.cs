@@ -84,7 +84,7 @@ public static class Program
 			GameObject logoShown = GameObject.Find("ChannelLogo(Clone)") ?? GameObject.Find("CompanyLogo(Clone)");
 			if (logoShown != null && logoShown.name != shown)
 				Console.WriteLine("[example] {0:0.0}s shows {1} on {2}", Time.time, shown = logoShown.name, Camera.main.backgroundColor);
-			if (_label != null && _label && _label.text != state)
+			if (_label && _label.text != state)
 				Console.WriteLine("[example] {0:0.0}s state \"{1}\", bar {2}", Time.time, state = _label.text, _bar.value);
 			string stored = PlayerPrefs.GetString(GEGameUserRegister.BXUSER_RMS_NAME, string.Empty);
 			if (stored != profile)

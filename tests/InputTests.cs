@@ -121,6 +121,7 @@ public class InputTests
 		Assert.Equal(Vector2.zero, BXJoystick.GetLeftStickAxis(9));
 		BXJoystickBinding.playerOnlyOne = false;
 		Send("ReceiveAnyDownKey", "96;7;1");
+		Assert.False(BXJoystick.GetButtonDown(Key.A, 3));
 	}
 
 	[Fact]

@@ -124,7 +124,7 @@ namespace UnityEngine
 		{
 			try
 			{
-				if (url.StartsWith("http://") || url.StartsWith("https://"))
+				if (url.StartsWith("http://"))
 				{
 					using (HttpResponseMessage response = BestHTTP.HTTPRequest.client.GetAsync(url).Result)
 					{

@@ -18,12 +18,7 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj)
 		{
-			if (obj == null)
-				return;
-			GameObject go = obj as GameObject;
-			if (go != null)
-				go.DestroyTree();
-			else
+			if (obj != null)
 				((Component)obj).Remove();
 		}
 
