@@ -327,6 +327,23 @@ public class BootTests
 		later.AddComponent<GESceneInlet>()._mainClassName = "TestGame";
 		Host.Step(0.1f);
 		Assert.NotNull(later.GetComponent(game));
+
+		GameObject wrong = new GameObject("Scene2");
+		wrong.AddComponent<GESceneInlet>()._mainClassName = "NoSuchGame";
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Host.Step(0.1f);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.Contains("class component error null NoSuchGame", log.ToString());
+		Assert.Null(wrong.GetComponent(game));
+		Host.Step(0.1f);
 	}
 
 	[Fact]

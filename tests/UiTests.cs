@@ -326,9 +326,9 @@ public class UiTests
 	{
 		Localization.knownLanguages = new[] { "English", "中文" };
 		Localization.language = "中文";
-		UIPopupList popup = new GameObject("Popup").AddComponent<UIPopupList>();
-		popup.items.Add("Inspector");
-		popup.gameObject.AddComponent<LanguageSelection>();
+		GameObject selection = new GameObject("Popup");
+		selection.AddComponent<LanguageSelection>();
+		UIPopupList popup = selection.GetComponent<UIPopupList>();
 
 		Host.Step(0.1f);
 		Assert.Equal(new[] { "English", "中文" }, popup.items);

@@ -253,8 +253,11 @@ namespace UnityEngine
 
 	public class RequireComponent : Attribute
 	{
+		internal Type requiredComponent;
+
 		public RequireComponent(Type requiredComponent)
 		{
+			this.requiredComponent = requiredComponent;
 		}
 	}
 }

@@ -109,6 +109,14 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
+			if (componentType == null)
+			{
+				Debug.LogError("AddComponent: no class given");
+				return null;
+			}
+			foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+				if (GetComponent(require.requiredComponent) == null)
+					AddComponent(require.requiredComponent);
 			Component component = (Component)Activator.CreateInstance(componentType, true);
 			Attach(component);
 			if (activeInHierarchy)
