@@ -330,18 +330,7 @@ public class BootTests
 
 		GameObject wrong = new GameObject("Scene2");
 		wrong.AddComponent<GESceneInlet>()._mainClassName = "NoSuchGame";
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			Host.Step(0.1f);
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("class component error null NoSuchGame", log.ToString());
+		Assert.Contains("class component error null NoSuchGame", TestHost.Logged(() => Host.Step(0.1f)));
 		Assert.Null(wrong.GetComponent(game));
 		Host.Step(0.1f);
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using BestHTTP;
 using UnityEngine;
 using Umeng.GA;
@@ -170,18 +169,7 @@ public class ServiceTests
 	public void MalformedUrlIsLoggedByPlainUrlGetOnly()
 	{
 		BXHttpUtils http = BXHttpUtils.getInstance();
-		TextWriter console = Console.Out;
-		StringWriter log = new StringWriter();
-		Console.SetOut(log);
-		try
-		{
-			http.UrlGet("not a url");
-		}
-		finally
-		{
-			Console.SetOut(console);
-		}
-		Assert.Contains("Invalid URI", log.ToString());
+		Assert.Contains("Invalid URI", TestHost.Logged(() => http.UrlGet("not a url")));
 		Assert.Throws<UriFormatException>(() => http.UrlGet("not a url", new Hashtable(), null));
 		Assert.Throws<UriFormatException>(() => http.UrlGet("not a url", (Action<HTTPRequest, HTTPResponse>)null));
 		Assert.Throws<UriFormatException>(() => http.PostJson("not a url", "{}", null));

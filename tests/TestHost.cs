@@ -30,6 +30,23 @@ static class TestHost
 			Directory.Delete(Application.persistentDataPath, true);
 	}
 
+	/// <summary>What the action writes to the console, where the engine stand-in logs.</summary>
+	public static string Logged(Action action)
+	{
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			action();
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return log.ToString();
+	}
+
 	/// <summary>Runs frames of dt seconds for about that long.</summary>
 	public static void Run(float seconds, float dt = 0.1f)
 	{

@@ -21,9 +21,8 @@ public class GameServer
 		public string Body;
 	}
 
-	/// <summary>The version getVersion.do answers, and its newPath.</summary>
+	/// <summary>The version getVersion.do answers.</summary>
 	public string Version = "1.0.0";
-	public string NewPath = string.Empty;
 	/// <summary>The update CDN: other paths serve the file of their last part's name from here.</summary>
 	public string CdnFolder;
 	/// <summary>The pay-result answers are "0" (unpaid) unless a test's own call sets this.</summary>
@@ -117,7 +116,7 @@ public class GameServer
 				return;
 			case "getVersion.do":
 				Reply(stream, 200, Encoding.UTF8.GetBytes(JsonSerializer.Serialize(new Dictionary<string, string> {
-					{ "returnCode", "0" }, { "returnResult", "SUCCESS" }, { "newVersion", Version }, { "newPath", NewPath } })));
+					{ "returnCode", "0" }, { "returnResult", "SUCCESS" }, { "newVersion", Version }, { "newPath", string.Empty } })));
 				return;
 			case "playAction.do":
 			case "itemSold.do":
