@@ -77,6 +77,7 @@ public class BXChannelLogo : MonoBehaviour {
 		{			
 			_curAnyKeyObj.SetActive(true);
 			// The prompt blinks 1 s visible and 0.5 s hidden, through HideAnyKey and ShowAnyKey.
+			CancelInvoke();
 			Invoke("HideAnyKey",1.0f);
 		}
 		else

@@ -83,6 +83,7 @@ public class BXChannelVeldaviaLogo : MonoBehaviour {
 		{			
 			_curAnyKeyObj.SetActive(true);
 			// The prompt blinks 1 s shown and 0.5 s hidden.
+			CancelInvoke();
 			Invoke("HideAnyKey",1.0f);
 		}
 		else

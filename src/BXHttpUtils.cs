@@ -69,7 +69,7 @@ public class BXHttpUtils
 	/// <param name="url">URL.</param>
 	public string getUrl(string url, Hashtable hash) {
 		// Appends "?" or "&" depending on whether url already has a query. Then it adds key=value&
-		// for each entry and drops the final "&". For example, "a/b" with {page=1} gives
+		// for each entry, both URL-escaped, and drops the final "&". For example, "a/b" with {page=1} gives
 		// "a/b?page=1". Hashtable order is not fixed, and a null value throws
 		// NullReferenceException. With a null hash, the result ends in the bare separator.
 		StringBuilder sb = new StringBuilder();
@@ -89,9 +89,9 @@ public class BXHttpUtils
 
 		//添加url后续内容
 		foreach (DictionaryEntry de in hash) {  
-			sb.Append(de.Key.ToString());
+			sb.Append(Uri.EscapeDataString(de.Key.ToString()));
 			sb.Append("=");
-			sb.Append(de.Value.ToString());  
+			sb.Append(Uri.EscapeDataString(de.Value.ToString()));  
 			sb.Append(URL_PARAM_CONNECT_FLAG);
 		}
 

@@ -119,10 +119,10 @@ public class BXJoystickBinding : MonoBehaviour
 		strGenericMotionRightY = strs [4];
 
 		int playerId = int.Parse(strGenericMotionId);
-		float x = float.Parse(strGenericMotionX);
-		float y = float.Parse(strGenericMotionY);
-		float xRigh = float.Parse(strGenericMotionRightX);
-		float yRight = float.Parse(strGenericMotionRightY);
+		float x = float.Parse(strGenericMotionX, System.Globalization.CultureInfo.InvariantCulture);
+		float y = float.Parse(strGenericMotionY, System.Globalization.CultureInfo.InvariantCulture);
+		float xRigh = float.Parse(strGenericMotionRightX, System.Globalization.CultureInfo.InvariantCulture);
+		float yRight = float.Parse(strGenericMotionRightY, System.Globalization.CultureInfo.InvariantCulture);
 		strs = null;
 
         if (playerOnlyOne)

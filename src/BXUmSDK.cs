@@ -108,9 +108,9 @@ public class BXUmSDK{
         BXUmGameSdk.Instance.UpdateOnlineConfig();
     }
 
-    public static void GetConfigParamForKey(string key)
+    public static string GetConfigParamForKey(string key)
     {
-        BXUmGameSdk.Instance.GetConfigParamForKey(key);
+        return BXUmGameSdk.Instance.GetConfigParamForKey(key);
     }
 
 }

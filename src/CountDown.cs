@@ -26,6 +26,7 @@ public class CountDown : MonoBehaviour
             return;
         }
 	
+		timeStop ();
 		InvokeRepeating ("countDowning", 0, 1);
 		countDownTimeNum = _timeNum;
     }

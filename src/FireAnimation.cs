@@ -24,12 +24,14 @@ public class FireAnimation : MonoBehaviour {
 
 	public void PlayAnimationOnce(){
 		this.gameObject.SetActive(true);
+		Destroy(fireAnSprite.GetComponent<UISpriteAnimation>());
 		UISpriteAnimation _spriteAni = fireAnSprite.gameObject.AddComponent<UISpriteAnimation>();
 		_spriteAni.framesPerSecond = 5;
 		_spriteAni.loop = false;
 	}
 	public void PlayAnimation(){
 		this.gameObject.SetActive(true);
+		Destroy(fireAnSprite.GetComponent<UISpriteAnimation>());
 		UISpriteAnimation _spriteAni = fireAnSprite.gameObject.AddComponent<UISpriteAnimation>();
 		_spriteAni.framesPerSecond = 5;
 		_spriteAni.loop = true;

@@ -44,6 +44,7 @@ public class GEHotDownloader : MonoBehaviour {
     private List<SFile> _newArtSFileList = new List<SFile>();              //新的美术文件
     private GEVersion _geVerstion;                                         //游戏的版本
     private bool _isLoaded;
+    private bool _isLoadFileError;                                         //最近一次读取文件列表失败
 
     public GEHotUpdateListener Listener {
         get { return _listener; }
@@ -150,7 +151,12 @@ public class GEHotDownloader : MonoBehaviour {
 #region 读取本地文件 和服务器的文件
         yield return StartCoroutine(LoadSFileInfo(true, _oldSFileList, _oldArtSFileList));
         _listener.UpdateState(STATE_DOWNFILE_INFO);
+        _isLoadFileError = false;
         yield return StartCoroutine(LoadSFileInfo(false, _newSFileList, _newArtSFileList));
+        if (_isLoadFileError) {
+            _listener.Fail();
+            yield break;
+        }
         _packageTotal = _newSFileList.Count;
    
 #endregion
@@ -164,9 +170,10 @@ public class GEHotDownloader : MonoBehaviour {
         _remainUpdatePackageCount = _needUpdatePackageTotal;
         Debug.Log("download file count = " + _needUpdatePackageTotal);
         if (_needUpdatePackageTotal == 0) {
-            _listener.UpdateState(ERROR_SAVEL_FINLE_INFO);
+            _listener.UpdateState(STATE_NOT_NEWFILE);
             _listener.DownLoaderProgress(1,1);
             _listener.Finish();
+            SaveVerstionData();
             
             yield break;
         }
@@ -338,6 +345,7 @@ public class GEHotDownloader : MonoBehaviour {
         yield return www;
         if (www.error != null) {
             Debug.LogError(www.error);
+            _isLoadFileError = true;
             _listener.UpdateState(ERROR_LOADFINLE_INFO);
             yield break;
         }
@@ -347,6 +355,7 @@ public class GEHotDownloader : MonoBehaviour {
         }
         catch(Exception e) {
             Debug.LogError(e.Message);
+            _isLoadFileError = true;
             _listener.UpdateState(ERROR_LOADFINLE_INFO);
             yield break;
         }
@@ -358,13 +367,14 @@ public class GEHotDownloader : MonoBehaviour {
         }
         catch (Exception e) {
             Debug.LogError("Load Xml error :" + e.ToString());
+            _isLoadFileError = true;
             _listener.UpdateState(ERROR_LOADFINLE_INFO);
             yield break;
         }
 
         XmlElement iRoot = iDocument["list"];
 
-        foreach (XmlElement iObj in iRoot) {
+        foreach (XmlElement iObj in iRoot.SelectNodes("*")) {
             SFile sFile = new SFile();
             sFile._fileName = MyXmlTools.XmlGetStr(iObj,"fileName");
             sFile._version = MyXmlTools.XmlGetStr(iObj,"version");

@@ -37,6 +37,8 @@ public class GEInlet : MonoBehaviour {
         AssetBundle bundle = effectwww.assetBundle;
         TextAsset asset = bundle.Load(_gameDllName, typeof( TextAsset)) as TextAsset;
         _assembly = Assembly.Load( asset.bytes );
+        bundle.Unload(false);
+        effectwww.Dispose();
         #endregion
 
         #region 添加脚本对象，并运行脚本代码 

@@ -62,7 +62,7 @@ public abstract class PrototypeXMLContainerBase<TPrototypeContainer, TKey, TValu
 		// The root element must be named list; each child element is one row.
 		XmlElement list = doc["list"];
 
-		foreach (XmlElement listChildElement in list)
+		foreach (XmlElement listChildElement in list.SelectNodes("*"))
 		{
 			TKey key;
 			TValue prototypeInfo;

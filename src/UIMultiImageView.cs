@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 public class UIMultiImageView : MonoBehaviour {
 
@@ -24,7 +25,7 @@ public class UIMultiImageView : MonoBehaviour {
 	/// empty.
 	/// </summary>
 	public void InitData(){
-		foreach(Transform m_Grid in gridManagerTool.transform){
+		foreach(Transform m_Grid in gridManagerTool.transform.Cast<Transform>().ToList()){
 			m_Grid.transform.parent = roleGameOB.transform;
 		}
 		roleDynamicArray.Clear();

@@ -247,7 +247,7 @@ public class BootTests
 	public void NewVersionDownloadsOnlyNewOrChangedFiles()
 	{
 		TestHost.Server.Version = "1.0.1";
-		string serverList = "<list><sFile fileName=\"a.bytes\" version=\"1\"/><sFile fileName=\"b.bytes\" version=\"2\"/><sFile fileName=\"c.bytes\" version=\"1\"/></list>";
+		string serverList = "<list><!-- build 7 --><sFile fileName=\"a.bytes\" version=\"1\"/><sFile fileName=\"b.bytes\" version=\"2\"/><sFile fileName=\"c.bytes\" version=\"1\"/></list>";
 		TestHost.Server.CdnFolder = Cdn(serverList, "a.bytes", "b.bytes", "c.bytes");
 		Directory.CreateDirectory(PackagePath(string.Empty));
 		File.WriteAllText(PackagePath("a00_config.dat"), "<list><sFile fileName=\"a.bytes\" version=\"1\"/><sFile fileName=\"b.bytes\" version=\"1\"/></list>");
@@ -270,6 +270,7 @@ public class BootTests
 	[Theory]
 	[InlineData("no answer")]
 	[InlineData("failed answer")]
+	[InlineData("no file list")]
 	[InlineData("download error")]
 	[InlineData("name leaves the folder")]
 	public void FailedUpdateSaysSoAndStillOpensGEInlet(string failure)

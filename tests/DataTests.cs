@@ -39,7 +39,7 @@ public class DataTests
 	public void ConfigTablesLoadRowsFromATextAsset()
 	{
 		ItemJsonTable json = ItemJsonTable.LoadData(new TextAsset("[{\"id\":1,\"name\":\"sword\"},{\"id\":2,\"name\":\"shield\"}]"));
-		ItemXmlTable xml = ItemXmlTable.LoadData(new TextAsset("<list><item id=\"1\" name=\"sword\"/><item id=\"2\" name=\"shield\"/></list>"));
+		ItemXmlTable xml = ItemXmlTable.LoadData(new TextAsset("<list><!-- items --><item id=\"1\" name=\"sword\"/><item id=\"2\" name=\"shield\"/></list>"));
 
 		Assert.Equal("shield", json.GetPrototype(2).Name);
 		Assert.Equal("shield", xml.GetPrototype(2).Name);

@@ -22,7 +22,7 @@ public class ServiceTests
 	{
 		List<GameServer.Request> requests = TestHost.Server.Requests;
 		string query = requests[requests.Count - 1].PathAndQuery;
-		return query.Substring(query.IndexOf('?') + 1).Split('&');
+		return Array.ConvertAll(query.Substring(query.IndexOf('?') + 1).Split('&'), Uri.UnescapeDataString);
 	}
 
 	[Fact]

@@ -182,6 +182,13 @@ public class UiTests
 		fire.PlayAnimationOnce();
 		TestHost.Run(1.0f, 0.05f);
 		Assert.Equal("f2", fire.fireAnSprite.spriteName);
+
+		fire.PlayAnimation();
+		fire.PlayAnimation();
+		fire.StopAnimation();
+		fire.gameObject.SetActive(true);
+		TestHost.Run(1.0f, 0.05f);
+		Assert.Equal("f0", fire.fireAnSprite.spriteName);
 	}
 
 	[Fact]

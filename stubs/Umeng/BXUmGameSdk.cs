@@ -1,5 +1,6 @@
 // Stand-in for the Umeng game analytics SDK: no analytics service here, so each call is kept, as
-// "Name(arg,...)", in Calls for the host to read.
+// "Name(arg,...)", in Calls for the host to read. No online config is fetched, so a config value
+// comes back empty.
 using System.Collections.Generic;
 using System.Globalization;
 using Umeng.GA;
@@ -64,6 +65,6 @@ namespace Umeng
 		public void PageBegin(string pageName) { Keep("PageBegin", pageName); }
 		public void PageEnd(string pageName) { Keep("PageEnd", pageName); }
 		public void UpdateOnlineConfig() { Keep("UpdateOnlineConfig"); }
-		public void GetConfigParamForKey(string key) { Keep("GetConfigParamForKey", key); }
+		public string GetConfigParamForKey(string key) { Keep("GetConfigParamForKey", key); return string.Empty; }
 	}
 }

@@ -109,13 +109,18 @@ namespace UnityEngine
 			}
 			return null;
 		}
+
+		public void Unload(bool unloadAllLoadedObjects)
+		{
+			_archive.Dispose();
+		}
 	}
 
 	/// <summary>
 	/// Fetches at once: file:// URLs and plain paths from disk, http:// through BestHTTP's client.
 	/// error is null on success, else says what failed.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string error;
 		public byte[] bytes = new byte[0];
@@ -148,6 +153,11 @@ namespace UnityEngine
 		public string text
 		{
 			get { return Encoding.UTF8.GetString(bytes); }
+		}
+
+		public void Dispose()
+		{
+			bytes = new byte[0];
 		}
 
 		public AssetBundle assetBundle
