@@ -17,9 +17,9 @@ public class GEMath2dTools {
 		float atan = Mathf.Atan2(xdis,ydis);
 		
 		// Equals atan * 180 / PI, and the sign is flipped: a point straight right gives -90.
-		float aaa = (180.0f / (Mathf.PI/atan));  
+		float angle = (180.0f / (Mathf.PI/atan));  
 
-		return -aaa;
+		return -angle;
 	 	
 	}
 }

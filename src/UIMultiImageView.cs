@@ -25,8 +25,8 @@ public class UIMultiImageView : MonoBehaviour {
 	/// empty.
 	/// </summary>
 	public void InitData(){
-		foreach(Transform m_Grid in gridManagerTool.transform.Cast<Transform>().ToList()){
-			m_Grid.transform.parent = roleGameOB.transform;
+		foreach(Transform gridChild in gridManagerTool.transform.Cast<Transform>().ToList()){
+			gridChild.parent = roleGameOB.transform;
 		}
 		roleDynamicArray.Clear();
 		for(int i = 0;i < roleConstArray.Length;i++){
