@@ -127,7 +127,7 @@ public class BXJoystickBinding : MonoBehaviour
 
         if (playerOnlyOne)
         {
-            playerId = (int)BXJoystick.PLAYER_1;
+            playerId = BXJoystick.PLAYER_1;
         }
 		BXPlayer curPlayer = BXJoystick.getPlayerById( playerId );
 		if( curPlayer == null )
@@ -160,7 +160,7 @@ public class BXJoystickBinding : MonoBehaviour
 		strs = null;
         if (playerOnlyOne)
         {
-            playerId = (int)BXJoystick.PLAYER_1;
+            playerId = BXJoystick.PLAYER_1;
         }
 		BXPlayer curPlayer = BXJoystick.getPlayerById( playerId );
 		if( curPlayer == null )
@@ -198,7 +198,7 @@ public class BXJoystickBinding : MonoBehaviour
 		strs = null;
         if (playerOnlyOne)
         {
-            playerId = (int)BXJoystick.PLAYER_1;
+            playerId = BXJoystick.PLAYER_1;
         }
         BXPlayer curPlayer = BXJoystick.getPlayerById(playerId);
 		if( curPlayer == null )
@@ -316,17 +316,17 @@ public class BXJoystickBinding : MonoBehaviour
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            string falg = "1";
+            string flag = "1";
             Debug.Log("大麦 支付回调成功 1 = ");
-            jo.CallStatic("succseePay", falg);
+            jo.CallStatic("succseePay", flag);
         }
         else
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            string falg = "0";
+            string flag = "0";
             Debug.Log("大麦 支付回调成功 0 = ");
-            jo.CallStatic("failPay", falg);
+            jo.CallStatic("failPay", flag);
         }
     }
 
