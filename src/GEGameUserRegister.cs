@@ -89,7 +89,7 @@ public class GEGameUserRegister
 		string str = PlayerPrefs.GetString(BXUSER_RMS_NAME, string.Empty);
 		// A non-empty stored profile means registration already happened, so only an empty value
 		// triggers a request.
-		if (!(str).Equals(string.Empty))
+		if (!str.Equals(string.Empty))
 		{
 			return;
 		}
